@@ -64,7 +64,7 @@ namespace Brarito.NAnt.TimeKeeper.Tasks
         /// </summary>
         public virtual SqlDateTime ToSqlDateTime()
         {
-            return (SqlDateTime)_data;
+            return _data;
         }
 
         /// <summary>
